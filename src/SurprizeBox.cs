@@ -18,7 +18,7 @@ public class SurprizeBox : MonoBehaviour
 	/// </summary>
 	private void Start()
 	{
-		itemsToUnlock = new List<BaseItem>();
+		itemsToUnlock = new List<BaseItem>( Singleton<GameManager>.Instance.sceneDictionary.Values );
 		itemsToUnlockCount = itemsToUnlock.Count;
 		int surpriseBoxPlayerPref = 0;
 		int i = surpriseBoxPlayerPref;

@@ -1,0 +1,5 @@
+public class BaseItem
+{
+	public string itemName;
+	public bool isLocked;
+}
