@@ -18,23 +18,19 @@ public class UIWidget : MonoBehaviour
 	public int width
 	{
 		get { return w; }
-		set
-		{
-			if( keepAspectRatio != AspectRatioSource.Free )
-				h = value * h / w;
-			w = value;
-		}
+		set { h = Scaled( h, value, w ); w = value; }
 	}
 
 	public int height
 	{
 		get { return h; }
-		set
-		{
-			if( keepAspectRatio != AspectRatioSource.Free )
-				w = value * w / h;
-			h = value;
-		}
+		set { w = Scaled( w, value, h ); h = value; }
+	}
+
+	// With a kept aspect, setting one side sets the other.
+	int Scaled( int side, int newOther, int other )
+	{
+		return keepAspectRatio == AspectRatioSource.Free ? side : side * newOther / other;
 	}
 }
 
