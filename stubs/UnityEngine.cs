@@ -299,8 +299,6 @@ namespace UnityEngine
 			set { localPosition = parent == null ? value : value - parent.position; }
 		}
 
-		public int childCount { get { return children.Count; } }
-
 		public Transform GetChild( int index )
 		{
 			return children[ index ];
@@ -323,7 +321,6 @@ namespace UnityEngine
 			this.z = z;
 		}
 
-		public static Vector3 zero { get { return new Vector3( 0, 0, 0 ); } }
 		public static Vector3 one { get { return new Vector3( 1, 1, 1 ); } }
 
 		public static Vector3 operator +( Vector3 a, Vector3 b )
