@@ -91,8 +91,11 @@ namespace UnityEngine
 		public static T FindObjectOfType<T>() where T : Object
 		{
 			foreach( GameObject go in Engine.objects )
-				if( go.activeInHierarchy && go.GetComponent<T>() != null )
-					return go.GetComponent<T>();
+			{
+				T found = go.activeInHierarchy ? go.GetComponent<T>() : null;
+				if( found != null )
+					return found;
+			}
 			return null;
 		}
 	}
