@@ -91,6 +91,9 @@ public class JobTests
 		Run( "tap Kitchen", "wait 6", "tap Store" );
 		Assert.Contains( "Kitchen (off) [watch_video_greyed 120x40], Bedroom (tap)", Run( "tap Kitchen" ) );
 		Assert.Contains( "panels: MainMenu |", Run( "tap Close" ) );
+		Run( "tap Store" );
+		GameNavigationController.Instance.panels[ 1 ].GetComponent<StorePanel>().OnCategoryThreeClicked();
+		Assert.Contains( "panels: MainMenu |", Run( "wait 1" ) );
 	}
 
 	[Fact]
