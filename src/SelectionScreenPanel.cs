@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class SelectionScreenPanel : BasePanel
 {
-	private BaseItem itemsToUnlock;
+	private BaseItem itemToUnlock;
 	public GameObject[] itemsinGrid;
 	public GameObject selectionparticle;
 	
@@ -54,7 +54,7 @@ public class SelectionScreenPanel : BasePanel
 	{
 		// Scene objects must be named with their dictionary key, and that name must also parse as
 		// an int for gamepanel.
-		itemsToUnlock = Singleton<GameManager>.Instance.sceneDictionary[scene.name];
+		itemToUnlock = Singleton<GameManager>.Instance.sceneDictionary[scene.name];
 		Singleton<SoundManager>.Instance.PlayButton1Sound();
 		if( !Singleton<GameManager>.Instance.sceneDictionary[scene.name].isLocked )
 					{
