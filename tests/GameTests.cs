@@ -4,11 +4,11 @@ using UnityEngine;
 using Xunit;
 
 // Each test is a new player on a fresh PlayerPrefs file, driven by the player's own commands.
-public class JobTests
+public class GameTests
 {
 	readonly StringWriter output = new StringWriter();
 
-	public JobTests()
+	public GameTests()
 	{
 		Console.SetOut( output );
 		PlayerPrefs.file = Path.GetTempFileName();
